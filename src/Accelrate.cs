@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class Accelrate : MonoBehaviour {
+
+    public VehicleControl driveScript;
+
+	// Use this for initialization
+	void OnEnable () {
+       
+
+        if (GameObject.FindGameObjectWithTag("car"))
+        {
+            driveScript = GameObject.FindGameObjectWithTag("car").transform.GetComponent<VehicleControl>();
+        }
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+        if (driveScript == null)
+        {
+            driveScript = GameObject.FindGameObjectWithTag("car").GetComponent<VehicleControl>();
+        }
+	}
+
+
+    public void clickStart(GameObject obj)
+    {
+        if (driveScript)
+        {
+            driveScript.hudSpeed = 1;
+           
+        }
+        Debug.Log("Accelrate Touch Begin");
+    }
+
+    public void clickEnd(GameObject obj)
+    {
+        driveScript.hudSpeed = 0;
+        Debug.Log(" Accelrate Touch End");
+      
+    }
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+
+/// <summary>
+/// Swaps the player's car for a bus at a station when its DialogButton is pressed. Start subscribes
+/// to TouchDown_Click_Event. On a press, name decides between "Pick" and "Drop": the car is hidden,
+/// the bus at TruckSelectionScript.selectedBus is moved to station1, and the matching bus is
+/// activated. The hidden fields are not set in the inspector, so other code must assign them before
+/// a press.
+/// </summary>
+public class DoorOpenButton : MonoBehaviour
+{
+
+    public GameObject steering;
+    [HideInInspector]
+    public GameObject car;
+    [HideInInspector]
+    public GameObject[] buspick;
+    [HideInInspector]
+    public GameObject[] busdrop;
+    [HideInInspector]
+    public string name = string.Empty;
+    [HideInInspector]
+    public GameObject station1;
+
+    void Start()
+    {
+        GetComponent<DialogButton>().TouchDown_Click_Event += DoorOpenButtonClicked;
+    }
+    void DoorOpenButtonClicked(GameObject gameObject)
+    {
+        if (name == "Pick")
+        {
+            car.SetActive(false);
+            buspick[TruckSelectionScript.selectedBus].SetActive(true);
+            buspick[TruckSelectionScript.selectedBus].transform.position = station1.transform.position;
+            buspick[TruckSelectionScript.selectedBus].transform.rotation = station1.transform.rotation;
+        }
+        if (name == "Drop")
+        {
+            car.SetActive(false);
+            buspick[TruckSelectionScript.selectedBus].transform.position = station1.transform.position;
+            buspick[TruckSelectionScript.selectedBus].transform.rotation = station1.transform.rotation;
+            busdrop[TruckSelectionScript.selectedBus].SetActive(true);
+        }
+        // Runs whatever name holds, even when it matches neither mode.
+        car.rigidbody.isKinematic = false;
+
+        // The parameter shadows the component's own gameObject, so this hides the object passed by
+        // the event.
+        gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Counts frames in windows of roughly one second, timed from level load, and shows the last count
+/// in a box centred at the bottom of the screen.
+/// </summary>
+public class ViewFPS : MonoBehaviour
+{
+    private float timeA;
+
+    private int fps;
+
+    private int lastFPS;
+
+
+    private void Start()
+    {
+        timeA = Time.timeSinceLevelLoad;
+    }
+
+    private void Update()
+    {
+        if (Time.timeSinceLevelLoad - timeA <= 1)
+        {
+            fps++;
+            return;
+        }
+        // Counts the frame that closes the window too; e.g. 59 frames inside the window shows 60.
+        lastFPS = fps + 1;
+        timeA = Time.timeSinceLevelLoad;
+        fps = 0;
+    }
+	void OnGUI()
+	{
+		GUI.Box(new Rect((float)(Screen.width / 2 - 50), (float)(Screen.height - 40), 100f, 30f), "FPS = " + this.lastFPS);
+	}
+}
