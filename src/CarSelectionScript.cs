@@ -7,6 +7,7 @@ public class CarSelectionScript : MonoBehaviour
     public Transform[] CarSpecs;
 
     public int[] PriceArray;
+    public static int selectedBus;
 
 
 

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Swaps the player's car for a bus at a station when its DialogButton is pressed. Start subscribes
 /// to TouchDown_Click_Event. On a press, name decides between "Pick" and "Drop": the car is hidden,
-/// the bus at TruckSelectionScript.selectedBus is moved to station1, and the matching bus is
+/// the bus at CarSelectionScript.selectedBus is moved to station1, and the matching bus is
 /// activated. The hidden fields are not set in the inspector, so other code must assign them before
 /// a press.
 /// </summary>
@@ -31,16 +31,16 @@ public class DoorOpenButton : MonoBehaviour
         if (name == "Pick")
         {
             car.SetActive(false);
-            buspick[TruckSelectionScript.selectedBus].SetActive(true);
-            buspick[TruckSelectionScript.selectedBus].transform.position = station1.transform.position;
-            buspick[TruckSelectionScript.selectedBus].transform.rotation = station1.transform.rotation;
+            buspick[CarSelectionScript.selectedBus].SetActive(true);
+            buspick[CarSelectionScript.selectedBus].transform.position = station1.transform.position;
+            buspick[CarSelectionScript.selectedBus].transform.rotation = station1.transform.rotation;
         }
         if (name == "Drop")
         {
             car.SetActive(false);
-            buspick[TruckSelectionScript.selectedBus].transform.position = station1.transform.position;
-            buspick[TruckSelectionScript.selectedBus].transform.rotation = station1.transform.rotation;
-            busdrop[TruckSelectionScript.selectedBus].SetActive(true);
+            buspick[CarSelectionScript.selectedBus].transform.position = station1.transform.position;
+            buspick[CarSelectionScript.selectedBus].transform.rotation = station1.transform.rotation;
+            busdrop[CarSelectionScript.selectedBus].SetActive(true);
         }
         // Runs whatever name holds, even when it matches neither mode.
         car.rigidbody.isKinematic = false;

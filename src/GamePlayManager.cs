@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class GamePlayManager : MonoBehaviour {
 
-	public DriveScript Truck;
+	public VehicleControl Truck;
 	public LevelManager levelsManager;
 	public bool gameIsPaued;
 	// Use this for initialization

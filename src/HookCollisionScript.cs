@@ -2,7 +2,7 @@
  * Each frame casts an unlimited ray along this object's negative up axis and logs what it hits,
  * with an extra log when the hit object is named "trali". Contacts with colliders tagged "hook"
  * are tracked as well. isCollidedWithHook is set on the first stay contact and cleared on exit,
- * and while it is false a trigger entry looks up DriveScript five levels above the hook. Both
+ * and while it is false a trigger entry looks up VehicleControl five levels above the hook. Both
  * lookups store their result in dsObj.
  */
 using UnityEngine;
@@ -11,7 +11,7 @@ public class HookCollisionScript : MonoBehaviour {
 
     RaycastHit hit;
     Ray myRay;
-    DriveScript dsObj;
+    VehicleControl dsObj;
     bool isCollidedWithHook = false;
     // Use this for initialization
     void Start()
@@ -40,9 +40,9 @@ public class HookCollisionScript : MonoBehaviour {
         Debug.Log("OIL BARREL OnCollisionStay " + collision.collider.tag + "   " + collision.collider.name);
         if (!isCollidedWithHook && collision.collider.tag == "hook")
         {
-            // This path takes DriveScript from this object itself, not from the hook. The flag
+            // This path takes VehicleControl from this object itself, not from the hook. The flag
             // then blocks further lookups until the contact ends.
-            dsObj = transform.GetComponent<DriveScript>();
+            dsObj = transform.GetComponent<VehicleControl>();
             isCollidedWithHook = true;
         }
     }
@@ -51,7 +51,7 @@ public class HookCollisionScript : MonoBehaviour {
     {
         Debug.Log("OIL BARREL OnCollisionExit " + collision.collider.tag + "   " + collision.collider.name);
         // Leaving any hook-tagged collider clears the flag, so the next stay contact or trigger
-        // entry looks up DriveScript again.
+        // entry looks up VehicleControl again.
         if (collision.collider.tag == "hook")
         {
             isCollidedWithHook = false;
@@ -69,8 +69,8 @@ public class HookCollisionScript : MonoBehaviour {
             Debug.Log("OIL BARREL OnTriggerEnter ============================ Colided");
             Debug.Log(string.Empty + other.collider.gameObject.transform.parent.parent.parent.parent.parent.name);
             // The hook must sit at least five levels deep, or a null parent throws. If that
-            // ancestor has no DriveScript, dsObj is null and the branch below logs its name.
-            dsObj = other.collider.gameObject.transform.parent.parent.parent.parent.parent.GetComponent<DriveScript>();
+            // ancestor has no VehicleControl, dsObj is null and the branch below logs its name.
+            dsObj = other.collider.gameObject.transform.parent.parent.parent.parent.parent.GetComponent<VehicleControl>();
             if (!dsObj)
             {
                 Debug.Log(string.Empty + other.collider.gameObject.transform.parent.parent.parent.parent.parent.name);

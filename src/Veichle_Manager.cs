@@ -1,7 +1,7 @@
 /*
  * Chooses the player's vehicle among this object's children from the saved "Truck" preference.
  * Start rebuilds veichle from the children and turns them all off. For values 1 to 4, it turns on
- * child value minus one, keeps it as current and sets TruckSelectionScript.selectedBus to that
+ * child value minus one, keeps it as current and sets CarSelectionScript.selectedBus to that
  * index. Update turns the chosen child back on whenever the current reference reads null, as after
  * a destroy.
  */
@@ -34,25 +34,25 @@ public class Veichle_Manager : MonoBehaviour {
 		
 		if(PlayerPrefs.GetInt("Truck")==1)
 		{
-			TruckSelectionScript.selectedBus = 0;
+			CarSelectionScript.selectedBus = 0;
 			veichle[0].SetActive(true);
 			CurrentVeichle =  veichle[0];
 		}
 		if(PlayerPrefs.GetInt("Truck")==2)
 		{
 			
-			TruckSelectionScript.selectedBus = 1;
+			CarSelectionScript.selectedBus = 1;
 			veichle[1].SetActive(true);
 			CurrentVeichle =   veichle[1];
 		}
 		if(PlayerPrefs.GetInt("Truck")==3)
 		{
-			TruckSelectionScript.selectedBus = 2;
+			CarSelectionScript.selectedBus = 2;
 			veichle[2].SetActive(true);
 			CurrentVeichle =   veichle[2];
 		}
 		if (PlayerPrefs.GetInt ("Truck") == 4) {
-			TruckSelectionScript.selectedBus = 3;
+			CarSelectionScript.selectedBus = 3;
 			veichle [3].SetActive (true);
 			CurrentVeichle = veichle [3];
 				}
