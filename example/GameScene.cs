@@ -108,10 +108,15 @@ public class GameScene
 		Button("LockedDialogOkButton", Obj("LockedDialog", truckSelection));
 		Sound("ButtonSoundObject", truckSelection);
 		Obj("LockSprite", truckSelection).AddComponent<SpriteRenderer>();
+		cars.sceneManager = sceneManager;
 		sceneManager.TruckSelection = truckSelection;
 
 		levelSelection = Obj("LevelSelection", null, active: false);
-		for (int i = 1; i <= 10; i++) Button("Level" + i + "Button", levelSelection);
+		LevelSelectionScript levelScript = levelSelection.AddComponent<LevelSelectionScript>();
+		levelScript.sceneManager = sceneManager;
+		levelScript.sound = click;
+		levelScript.levelButtons = new DialogButton[10];
+		for (int i = 0; i < 10; i++) levelScript.levelButtons[i] = Button("Level" + (i + 1) + "Button", levelSelection);
 		sceneManager.LevelSelection = levelSelection;
 		sceneManager.GamePlay = Obj("GamePlaySlot", null, active: false);
 	}

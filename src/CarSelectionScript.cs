@@ -8,6 +8,7 @@ public class CarSelectionScript : MonoBehaviour
 
     public int[] PriceArray;
     public static int selectedBus;
+    public SceneManager sceneManager;
 
 
 
@@ -275,10 +276,15 @@ public class CarSelectionScript : MonoBehaviour
             return;
 
         }
+        selectedBus = selectedIndex;
+        PlayerPrefs.SetInt("Truck", selectedIndex + 1);
+        PlayerPrefs.Save();
+        sceneManager.LoadLevelSelection();
     }
 
     public void BackCarButton_ClickListener(GameObject sender)
     {
         ButtonSoundObject.audio.Play();
+        sceneManager.LoadMainMenu();
     }
 }

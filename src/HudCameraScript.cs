@@ -135,7 +135,7 @@ public class HudCameraScript : MonoBehaviour
 		
 		vControl = Truck.transform.GetComponent<VehicleControl> ();
 	
-		levelStrip.GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load("2D/LevelSelection/Levels Text/l"+PlayerPrefs.GetInt("Level"), typeof(Sprite));
+		levelStrip.GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load("2D/LevelSelection/Levels Text/l"+PlayerPrefs.GetInt("level"), typeof(Sprite));
 		iTween.MoveTo (levelStrip, iTween.Hash ("x", 0f, "easeType", iTween.EaseType.easeOutBack, "loopType", iTween.LoopType.none, "time", 1f, "delay", 1f));
 		iTween.MoveTo (levelStrip, iTween.Hash ("x", -8f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f, "delay", 2f));
 		lifeAndTimeBar = GameObject.Find ("life and time");

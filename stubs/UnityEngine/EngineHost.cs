@@ -240,14 +240,16 @@ namespace UnityEngine
 		{
 			if (HasQuit) return;
 			Debug.Log("Application.Quit()");
-			foreach (MonoBehaviour b in Behaviours()) Send(b, "OnApplicationQuit", null);
+			foreach (MonoBehaviour b in Behaviours())
+				if (b.gameObject.activeInHierarchy) Send(b, "OnApplicationQuit", null);
 			PlayerPrefs.Save();
 			HasQuit = true;
 		}
 
 		public static void Pause(bool paused)
 		{
-			foreach (MonoBehaviour b in Behaviours()) Send(b, "OnApplicationPause", paused);
+			foreach (MonoBehaviour b in Behaviours())
+				if (b.gameObject.activeInHierarchy) Send(b, "OnApplicationPause", paused);
 		}
 
 		// Objects by name, active ones first: for the host to point at what it drives.
