@@ -38,8 +38,8 @@ public class DoorOpenButton : MonoBehaviour
         if (name == "Drop")
         {
             car.SetActive(false);
-            buspick[CarSelectionScript.selectedBus].transform.position = station1.transform.position;
-            buspick[CarSelectionScript.selectedBus].transform.rotation = station1.transform.rotation;
+            busdrop[CarSelectionScript.selectedBus].transform.position = station1.transform.position;
+            busdrop[CarSelectionScript.selectedBus].transform.rotation = station1.transform.rotation;
             busdrop[CarSelectionScript.selectedBus].SetActive(true);
         }
         // Runs whatever name holds, even when it matches neither mode.

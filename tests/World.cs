@@ -1,5 +1,6 @@
 // Test helper: a fresh engine, fresh game statics and the game's scene as the example builds it.
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
@@ -8,28 +9,41 @@ using UnityEngine;
 
 public static class World
 {
-	// Tests share the stand-in's static state: each starts from a reset engine and game.
+	static Dictionary<FieldInfo, object> initial;
+
+	// Tests share the stand-in's static state: each starts from a reset engine and the game's
+	// statics as they were before the first test.
 	public static GameScene Start(RuntimePlatform platform = RuntimePlatform.Android)
 	{
-		foreach (Assembly a in new[] { typeof(SceneManager).Assembly, typeof(iTween).Assembly })
-			foreach (Type t in a.GetTypes())
-				if (t.Namespace != "UnityEngine" && !t.IsDefined(typeof(CompilerGeneratedAttribute), false) && !t.IsGenericTypeDefinition)
-					ResetStatics(t);
+		if (initial == null)
+		{
+			initial = new Dictionary<FieldInfo, object>();
+			foreach (Assembly a in new[] { typeof(SceneManager).Assembly, typeof(iTween).Assembly })
+				foreach (Type t in a.GetTypes())
+					if (t.Namespace != "UnityEngine" && !t.IsDefined(typeof(CompilerGeneratedAttribute), false) && !t.IsGenericTypeDefinition)
+						foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+							if (!f.IsLiteral && !f.IsInitOnly) initial[f] = f.GetValue(null);
+		}
+		foreach (KeyValuePair<FieldInfo, object> kv in initial) kv.Key.SetValue(null, kv.Value);
 		EngineHost.Platform = platform;
 		EngineHost.PrefsPath = null;
 		EngineHost.Log = System.IO.TextWriter.Null;
 		EngineHost.Reset();
-		GameScene scene = GameScene.Build();
+		scene = GameScene.Build();
 		EngineHost.Frame();
 		return scene;
 	}
 
-	static void ResetStatics(Type t)
-	{
-		foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-			if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, null);
-		if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
-	}
+	static GameScene scene;
 
-	public static GameObject Find(string name) { return EngineHost.FindAny(name); }
+	// An active object of that name, else one in the running gameplay, else any.
+	public static GameObject Find(string name)
+	{
+		GameObject g = EngineHost.FindAny(name);
+		if (g == null || g.activeInHierarchy || !scene.sceneManager.GamePlay) return g;
+		Transform found = null;
+		foreach (Transform t in scene.sceneManager.GamePlay.GetComponentsInChildren<Transform>(true))
+			if (t.name == name && found == null) found = t;
+		return found != null ? found.gameObject : g;
+	}
 }
