@@ -332,9 +332,10 @@ public class GameScene
 		// One traffic car that drives a loop beside the road.
 		PathWay path = Obj("TrafficPath", world, 30, 0, 0).AddComponent<PathWay>();
 		path.isCircular = true;
-		Transform first = Obj("Node1", path.gameObject, 0, 0, 10).transform;
+		Obj("Node1", path.gameObject, 0, 0, 10);
 		Obj("Node2", path.gameObject, 0, 0, 60);
-		Obj("Node3", path.gameObject, 10, 0, 60);
+		// PathWay lists the children from the last but one backwards: Node3 comes first.
+		Transform first = Obj("Node3", path.gameObject, 10, 0, 60).transform;
 		Obj("Node4", path.gameObject, 10, 0, 10);
 		GameObject traffic = Obj("TrafficCar", world, 30, 0, 0);
 		traffic.tag = "Cars";
