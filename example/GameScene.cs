@@ -136,7 +136,7 @@ public class GameScene
 		vehicles.AddComponent<Veichle_Manager>();
 		carselections selection = vehicles.AddComponent<carselections>();
 		AudioClip skid = Named<AudioClip>("skid");
-		GameObject skidPrefab = Obj("SkidParticles", world, active: false);
+		GameObject skidPrefab = Obj("SkidParticles", world);
 		skidPrefab.AddComponent<ParticleSystem>();
 		GameObject[] trucks = new GameObject[4];
 		for (int i = 0; i < 4; i++)

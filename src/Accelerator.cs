@@ -48,7 +48,7 @@ public class Accelerator : MonoBehaviour {
                         {
                             OnMouseDownEvent(touch.position);
                         }
-                        if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)
+                        else if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)
                         {
                             if (hit.collider.gameObject == Race)
                             {

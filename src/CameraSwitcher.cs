@@ -11,13 +11,12 @@ public class CameraSwitcher : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-
+        currentIndex = 0;
+        gameObject.GetComponent<DialogButton>().TouchDown_Click_Event +=switchCamera;
     }
 
     void OnEnable()
     {
-        currentIndex = 0;
-        gameObject.GetComponent<DialogButton>().TouchDown_Click_Event +=switchCamera;
     }
 
     // Update is called once per frame
