@@ -40,7 +40,7 @@ public class iTween : MonoBehaviour
 	private GameObject onCompleteTarget;
 
 	private float elapsed;
-	private bool started;
+	private bool launched;
 	private bool finished;
 
 	/// <summary>Builds a Hashtable from alternating keys and values.</summary>
@@ -158,8 +158,8 @@ public class iTween : MonoBehaviour
 			return;
 		}
 		Vector3 current = Read ();
-		if (!started) {
-			started = true;
+		if (!launched) {
+			launched = true;
 			fromX = current.x;
 			fromY = current.y;
 			fromZ = current.z;

@@ -322,7 +322,7 @@ namespace UnityEngine
 
 		static bool Serialized(FieldInfo f, Type declaring)
 		{
-			if (f.IsNotSerialized || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
+			if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
 			return declaring.Assembly == engine || f.IsPublic || f.IsDefined(typeof(SerializeField), false);
 		}
 
