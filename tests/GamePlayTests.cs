@@ -15,7 +15,6 @@ public class GamePlayTests
 	}
 
 	static LevelManager Levels() { return World.Find("LevelManager").GetComponent<LevelManager>(); }
-	static bool Shown(string name) { return World.Find(name).activeInHierarchy; }
 
 	static void Stop(string stop, float z, string bus)
 	{
@@ -24,12 +23,12 @@ public class GamePlayTests
 		DoorOpenButton door = World.Find("DoorButton").GetComponent<DoorOpenButton>();
 		Assert.Equal(stop, door.name);
 		Driver.Tap("DoorButton");
-		Assert.True(Shown(bus));
-		Assert.False(Shown("Bus1"));
+		Assert.True(World.Shown(bus));
+		Assert.False(World.Shown("Bus1"));
 		Assert.Equal(World.Find(stop).GetComponent<PickPointObjective>().station1.transform.position, World.Find(bus).transform.position);
 		Driver.Send(bus, "busanimfinish");
 		Driver.Wait(0.1f);
-		Assert.True(Shown("Bus1") && Shown("Dashboard"));
+		Assert.True(World.Shown("Bus1") && World.Shown("Dashboard"));
 	}
 
 	[Fact]
@@ -40,30 +39,26 @@ public class GamePlayTests
 		Assert.Equal("Level3", levels.getCurrentLevel().name);
 		Assert.False(levels.transform.GetChild(1).gameObject.activeSelf);
 		Assert.Equal(levels.transform.GetChild(1).GetChild(2).localPosition, World.Find("Vehicles").transform.localPosition);
-		Assert.True(Shown("Bus2"));
+		Assert.True(World.Shown("Bus2"));
 		Assert.Equal(1, CarSelectionScript.selectedBus);
 		Assert.Equal(World.Find("pos1").transform.position, World.Find("PickBus1").transform.position);
 		Assert.False(World.Find("Rain").activeSelf);
 		Assert.Equal("Objective: Go to Highlighted point", World.Find("ObjectiveStripText").GetComponent<TextMesh>().text);
 		Assert.Equal(300, PlayerPrefs.GetInt("Time"));
 		Assert.Equal(5, GameConstants.life);
-		Assert.True(Shown("StreetLights"));
+		Assert.True(World.Shown("StreetLights"));
 		Assert.Empty(EngineHost.Errors);
 	}
 
 	[Fact]
 	public void Job07_BusStopsCompleteTheLevel()
 	{
-		GameScene scene = World.Start();
-		Driver.Tap("Play");
-		Driver.Tap("SelectButton");
-		Driver.Tap("Level1Button");
-		Driver.Wait(0.1f);
+		World.PlayFirstLevel();
 		LinkedLevels level = Levels().getCurrentLevel().GetComponent<LinkedLevels>();
 		Assert.Equal("Pick", level.getCurrentObjective().name);
 
 		Stop("Pick", 30, "PickBus1");
-		Assert.True(Shown("Drop"));
+		Assert.True(World.Shown("Drop"));
 		Assert.Equal("Drop", level.getCurrentObjective().name);
 		Assert.Equal("Drop", World.Find("Arrow").GetComponent<Arrow>().target.name);
 		Assert.Null(level.transform.Find("Pick"));
@@ -71,7 +66,7 @@ public class GamePlayTests
 		Stop("Drop", 60, "DropBus1");
 		Assert.Null(level.getCurrentObjective());
 		Assert.Equal("completed", PlayerPrefs.GetString("levelState"));
-		Assert.True(Shown("GameOverDialog") && Shown("LevelCompleteText"));
+		Assert.True(World.Shown("GameOverDialog") && World.Shown("LevelCompleteText"));
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -118,8 +113,8 @@ public class GamePlayTests
 		GameOver(1, 1, true);
 		Assert.Equal(2, PlayerPrefs.GetInt("level"));
 		Assert.Equal(2, PlayerPrefs.GetInt("UnlockedLevel"));
-		Assert.True(Shown("GameOverPanel") && Shown("Next") && Shown("VideoButton"));
-		Assert.False(Shown("RateUsDialog"));
+		Assert.True(World.Shown("GameOverPanel") && World.Shown("Next") && World.Shown("VideoButton"));
+		Assert.False(World.Shown("RateUsDialog"));
 		Assert.Equal(1, PlayerPrefs.GetInt("gpcount"));
 		Driver.Tap("Next");
 		Driver.Wait(0.1f);
@@ -138,18 +133,18 @@ public class GamePlayTests
 
 		GameObject dialog = GameOver(10, 10, true);
 		Assert.Equal(1, PlayerPrefs.GetInt("level"));
-		Assert.False(Shown("Next"));
+		Assert.False(World.Shown("Next"));
 		GameOverDialouge over = dialog.GetComponent<GameOverDialouge>();
 		Assert.Equal(over.next.transform.localPosition, over.restart.transform.localPosition);
 		Driver.Tap("Restart");
 		Assert.Equal(10, PlayerPrefs.GetInt("level"));
 
 		GameOver(3, 3, true, 2);
-		Assert.True(Shown("RateUsDialog"));
-		Assert.False(Shown("GameOverPanel"));
+		Assert.True(World.Shown("RateUsDialog"));
+		Assert.False(World.Shown("GameOverPanel"));
 		GameOver(2, 2, true, 4, true);
-		Assert.True(Shown("GameOverPanel"));
-		Assert.False(Shown("RateUsDialog"));
+		Assert.True(World.Shown("GameOverPanel"));
+		Assert.False(World.Shown("RateUsDialog"));
 	}
 
 	[Fact]
@@ -157,8 +152,8 @@ public class GamePlayTests
 	{
 		GameScene scene = Play(1);
 		GameOver(4, 4, false);
-		Assert.True(Shown("LevelFailText") && Shown("GameOverPanel"));
-		Assert.False(Shown("LevelCompleteText") || Shown("Next"));
+		Assert.True(World.Shown("LevelFailText") && World.Shown("GameOverPanel"));
+		Assert.False(World.Shown("LevelCompleteText") || World.Shown("Next"));
 		Assert.Equal(4, PlayerPrefs.GetInt("level"));
 		Driver.Tap("MainMenuButton");
 		Assert.True(World.Find("LevelSelection").activeSelf);
@@ -170,19 +165,19 @@ public class GamePlayTests
 	{
 		GameOver(1, 1, true, 2);
 		Driver.Tap("NotNow");
-		Assert.True(Shown("GameOverPanel"));
-		Assert.False(Shown("RateUsDialog"));
+		Assert.True(World.Shown("GameOverPanel"));
+		Assert.False(World.Shown("RateUsDialog"));
 
 		GameOver(1, 1, true, 2);
 		Driver.Tap("RateFeedback");
 		Assert.Equal("SendFeedbackMail", AGameUtils.LastAction);
-		Assert.True(Shown("GameOverPanel"));
+		Assert.True(World.Shown("GameOverPanel"));
 
 		GameOver(1, 1, true, 2);
 		Driver.Tap("ILikeIt");
 		Assert.Equal("rateUsLink", AGameUtils.LastAction);
 		Assert.Equal("rated", PlayerPrefs.GetString("rateUs"));
-		Assert.True(Shown("GameOverPanel"));
+		Assert.True(World.Shown("GameOverPanel"));
 	}
 
 	[Fact]
@@ -190,10 +185,10 @@ public class GamePlayTests
 	{
 		Play(1);
 		Driver.Wait(199);
-		Assert.False(Shown("GameOverDialog"));
+		Assert.False(World.Shown("GameOverDialog"));
 		Driver.Wait(2);
 		Assert.Equal("falied", PlayerPrefs.GetString("levelState"));
-		Assert.True(Shown("LevelFailText"));
+		Assert.True(World.Shown("LevelFailText"));
 	}
 
 	static GameObject Box(string tag, float z, bool body = false, float y = -100)
@@ -227,7 +222,7 @@ public class GamePlayTests
 		Box("Finish", 90);
 		Assert.True(FailsAfter(() => Driver.Move("Bus1", 0, -100, 90)));
 		Assert.True(FailsAfter(() => Driver.Move("Bus1", 30, -100, World.Find("TrafficCar").transform.position.z)));
-		Assert.True(Shown("GameOverDialog"));
+		Assert.True(World.Shown("GameOverDialog"));
 
 		Box("SnowTruck", 300, y: -90);
 		GameObject crate = Box("Untagged", 300, true, -90);
@@ -249,17 +244,17 @@ public class GamePlayTests
 		GamePlayManager manager = World.Find("GamePlayManager").GetComponent<GamePlayManager>();
 		Driver.Tap("PauseButton");
 		Assert.Equal(0f, Time.timeScale);
-		Assert.True(Shown("PauseDialog") && manager.gameIsPaued);
-		Assert.False(Shown("Controls"));
+		Assert.True(World.Shown("PauseDialog") && manager.gameIsPaued);
+		Assert.False(World.Shown("Controls"));
 		Driver.Tap("Resume");
 		Assert.Equal(1f, Time.timeScale);
-		Assert.False(Shown("PauseDialog") || manager.gameIsPaued);
-		Assert.True(Shown("Controls") && World.Find("BusSound1").audio.isPlaying);
+		Assert.False(World.Shown("PauseDialog") || manager.gameIsPaued);
+		Assert.True(World.Shown("Controls") && World.Find("BusSound1").audio.isPlaying);
 
 		Driver.Tap("PauseButton");
 		Driver.Tap("PauseButton");
 		Assert.Equal(1f, Time.timeScale);
-		Assert.False(Shown("PauseDialog"));
+		Assert.False(World.Shown("PauseDialog"));
 
 		GameObject before = scene.sceneManager.GamePlay;
 		Driver.Tap("PauseButton");

@@ -4,7 +4,6 @@ using Xunit;
 public class SelectionTests
 {
 	static string Price() { return World.Find("text_price").GetComponent<TextMesh>().text; }
-	static bool Shown(string name) { return World.Find(name).activeInHierarchy; }
 
 	[Fact]
 	public void Job03_VehicleSelectionBrowsesBuysAndSelects()
@@ -13,24 +12,24 @@ public class SelectionTests
 		PlayerPrefs.SetInt("totalcash", 700);
 		Driver.Tap("Play");
 		Driver.Tap("NextButton");
-		Assert.True(Shown("Car2") && Shown("Spec2") && Shown("LockSprite") && Shown("CarBuyButton"));
-		Assert.False(Shown("Car1"));
+		Assert.True(World.Shown("Car2") && World.Shown("Spec2") && World.Shown("LockSprite") && World.Shown("CarBuyButton"));
+		Assert.False(World.Shown("Car1"));
 		Assert.Equal("500", Price());
 
 		Driver.Tap("SelectButton");
-		Assert.True(Shown("LockedDialog"));
+		Assert.True(World.Shown("LockedDialog"));
 		Driver.Tap("LockedDialogOkButton");
-		Assert.False(Shown("LockedDialog"));
+		Assert.False(World.Shown("LockedDialog"));
 
 		Driver.Tap("CarBuyButton");
 		Assert.Equal(1, PlayerPrefs.GetInt("car1"));
 		Assert.Equal(200, PlayerPrefs.GetInt("totalcash"));
 		Assert.Equal("0", Price());
-		Assert.False(Shown("LockSprite"));
+		Assert.False(World.Shown("LockSprite"));
 
 		Driver.Tap("NextButton");
 		Driver.Tap("CarBuyButton");
-		Assert.True(Shown("LockedDialog"));
+		Assert.True(World.Shown("LockedDialog"));
 		Assert.Equal(0, PlayerPrefs.GetInt("car2"));
 		Driver.Tap("LockedDialogOkButton");
 
@@ -52,7 +51,7 @@ public class SelectionTests
 		Assert.Equal("Store", Application.loadedLevelName);
 		scene.truckSelection.GetComponent<CarSelectionScript>().StoreSuccessfullPurchaseEventListener(".unlockcars");
 		Assert.Equal(1, PlayerPrefs.GetInt("car3"));
-		Assert.False(Shown("UnlockAllButton"));
+		Assert.False(World.Shown("UnlockAllButton"));
 		Driver.Tap("BackButton");
 		Assert.True(scene.menu.activeSelf);
 		Assert.False(scene.truckSelection.activeSelf);

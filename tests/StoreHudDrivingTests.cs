@@ -10,19 +10,9 @@ public class StoreHudDrivingTests
 	static void Paid(VirtualGood good) { StoreEvents.OnMarketPurchase(good, "", new Dictionary<string, string>()); }
 	static StringWriter Capture() { StringWriter log = new StringWriter(); EngineHost.Log = log; return log; }
 
-	static void Play(RuntimePlatform platform = RuntimePlatform.Android)
-	{
-		World.Start(platform);
-		Driver.Tap("Play");
-		Driver.Tap("SelectButton");
-		Driver.Tap("Level1Button");
-		Driver.Wait(0.1f);
-	}
-
 	static VehicleControl Car() { return World.Find("Bus1").GetComponent<VehicleControl>(); }
 	static WheelCollider Wheel(string name) { return World.Find(name + "WheelCollider").GetComponent<WheelCollider>(); }
 	static HudCameraScript Hud() { return World.Find("HudCamera").GetComponent<HudCameraScript>(); }
-	static bool Shown(string name) { return World.Find(name).activeInHierarchy; }
 	static bool Played(string clip) { return System.Array.Exists(World.Find("Bus1").GetComponents<AudioSource>(), a => a.oneShots.Exists(c => c.name == clip)); }
 
 	[Fact]
@@ -33,11 +23,11 @@ public class StoreHudDrivingTests
 		Driver.Tap("RemoveAds");
 		Assert.Contains("asked the market for remove_ads (product inapp_remove_ads); the purchase was not paid", log.ToString());
 		Assert.Equal(0, AdsFlag());
-		Assert.True(MoPubAds.BannerVisible && Shown("RemoveAds"));
+		Assert.True(MoPubAds.BannerVisible && World.Shown("RemoveAds"));
 
 		Paid(IStoreImplementation.REMOVE_ADS);
 		Assert.Equal(1, AdsFlag());
-		Assert.False(MoPubAds.BannerCreated || MoPubAds.BannerVisible || Shown("RemoveAds"));
+		Assert.False(MoPubAds.BannerCreated || MoPubAds.BannerVisible || World.Shown("RemoveAds"));
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -65,7 +55,7 @@ public class StoreHudDrivingTests
 		int requests = MoPubAds.InterstitialRequests;
 		scene.sceneManager.LoadTruckSelection();
 		scene.sceneManager.LoadMainMenu();
-		Assert.False(MoPubAds.BannerCreated || Shown("RemoveAds"));
+		Assert.False(MoPubAds.BannerCreated || World.Shown("RemoveAds"));
 		Assert.Equal(requests, MoPubAds.InterstitialRequests);
 		Assert.Empty(EngineHost.Errors);
 	}
@@ -73,7 +63,7 @@ public class StoreHudDrivingTests
 	[Fact]
 	public void Job06_HudButtonsDriveTheBus()
 	{
-		Play();
+		World.PlayFirstLevel();
 		VehicleControl car = Car();
 		car.rigidbody.velocity = new Vector3(0, 0, 10);
 		Driver.Press("Race");
@@ -110,18 +100,18 @@ public class StoreHudDrivingTests
 		Driver.Tap("Horn");
 		Assert.True(Played("horn"));
 		Driver.Tap("CameraSwitch");
-		Assert.True(Shown("InsideCamera") && Shown("Dashboard"));
-		Assert.False(Shown("OutsideCamera"));
+		Assert.True(World.Shown("InsideCamera") && World.Shown("Dashboard"));
+		Assert.False(World.Shown("OutsideCamera"));
 		Driver.Tap("CameraSwitch");
-		Assert.True(Shown("OutsideCamera"));
-		Assert.False(Shown("InsideCamera") || Shown("Dashboard"));
+		Assert.True(World.Shown("OutsideCamera"));
+		Assert.False(World.Shown("InsideCamera") || World.Shown("Dashboard"));
 		Assert.Empty(EngineHost.Errors);
 	}
 
 	[Fact]
 	public void Job06_ReverseNitroAndTheClickHandlers()
 	{
-		Play();
+		World.PlayFirstLevel();
 		VehicleControl car = Car();
 		car.rigidbody.velocity = new Vector3(0, 0, 1);
 		World.Find("Race").GetComponent<Accelrate>().clickStart(null);
@@ -158,7 +148,7 @@ public class StoreHudDrivingTests
 	[Fact]
 	public void Job06_TheEditorReadsTheKeyboard()
 	{
-		Play(RuntimePlatform.WindowsEditor);
+		World.PlayFirstLevel(RuntimePlatform.WindowsEditor);
 		EngineHost.SetAxis("Vertical", 1);
 		EngineHost.SetAxis("Horizontal", 1);
 		Driver.Wait(0.2f);
@@ -181,22 +171,22 @@ public class StoreHudDrivingTests
 	[Fact]
 	public void Job06_TheCameraSwitchStillTogglesAfterPause()
 	{
-		Play();
+		World.PlayFirstLevel();
 		Driver.Tap("CameraSwitch");
 		Driver.Tap("PauseButton");
 		Driver.Tap("Resume");
 		Driver.Tap("CameraSwitch");
-		Assert.True(Shown("OutsideCamera"));
-		Assert.False(Shown("InsideCamera"));
+		Assert.True(World.Shown("OutsideCamera"));
+		Assert.False(World.Shown("InsideCamera"));
 		Driver.Tap("CameraSwitch");
-		Assert.True(Shown("InsideCamera") && Shown("Dashboard"));
+		Assert.True(World.Shown("InsideCamera") && World.Shown("Dashboard"));
 		Assert.Empty(EngineHost.Errors);
 	}
 
 	[Fact]
 	public void Job11_TimeBarEarningsAndAnObjectiveEndInGameOver()
 	{
-		Play();
+		World.PlayFirstLevel();
 		HudCameraScript hud = Hud();
 		hud.totalTime = 100;
 		float[] times = { 90, 70, 40, 20 };
@@ -212,16 +202,16 @@ public class StoreHudDrivingTests
 		GameObject stop = new GameObject("Stop");
 		stop.tag = "gasStation";
 		hud.showProgressBar(stop);
-		Assert.True(Shown("progressBar"));
+		Assert.True(World.Shown("progressBar"));
 		float y = hud.objectiveDialog.transform.position.y;
 		hud.progressbarFinished(null);
-		Assert.True(hud.gasStation && Shown("objectiveCheck"));
-		Assert.False(stop.activeSelf || Shown("progressBar"));
+		Assert.True(hud.gasStation && World.Shown("objectiveCheck"));
+		Assert.False(stop.activeSelf || World.Shown("progressBar"));
 		Driver.Wait(1.1f);
 		Assert.Equal(y + 5, hud.objectiveDialog.transform.position.y, 3);
 		Driver.Wait(2.1f);
 		Assert.Equal(y, hud.objectiveDialog.transform.position.y, 3);
-		Assert.False(Shown("objectiveCheck"));
+		Assert.False(World.Shown("objectiveCheck"));
 
 		hud.mytime = 0;
 		Driver.Wait(0.02f);
@@ -233,7 +223,7 @@ public class StoreHudDrivingTests
 	[Fact]
 	public void Job11_TagsLivesLightsAndPause()
 	{
-		Play();
+		World.PlayFirstLevel();
 		HudCameraScript hud = Hud();
 		foreach (string tag in new[] { "startPosition", "repairShop", "sleepingPosition", "endPosition" })
 		{
@@ -259,19 +249,19 @@ public class StoreHudDrivingTests
 		Assert.Equal(" x 3", World.Find("lifesNumber").GetComponent<TextMesh>().text);
 
 		Driver.Tap("LightButton");
-		Assert.True(Shown("HeadLights") && Played("light"));
+		Assert.True(World.Shown("HeadLights") && Played("light"));
 		Driver.Tap("LightButton");
-		Assert.False(Shown("HeadLights"));
+		Assert.False(World.Shown("HeadLights"));
 
 		hud.pauseFunction();
 		float left = hud.mytime;
 		Driver.Wait(0.1f);
 		Assert.Equal(left, hud.mytime);
-		Assert.False(Shown("Controls"));
-		Assert.True(Shown("PauseDialog"));
+		Assert.False(World.Shown("Controls"));
+		Assert.True(World.Shown("PauseDialog"));
 		hud.resumeFunction();
-		Assert.True(Shown("Controls"));
-		Assert.False(Shown("PauseDialog"));
+		Assert.True(World.Shown("Controls"));
+		Assert.False(World.Shown("PauseDialog"));
 
 		Application.LoadLevel("Level");
 		hud.lifes = 0;

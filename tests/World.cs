@@ -36,6 +36,18 @@ public static class World
 
 	static GameScene scene;
 
+	// Level 1 started as a player starts it: Play, Select on the first vehicle, level 1.
+	public static void PlayFirstLevel(RuntimePlatform platform = RuntimePlatform.Android)
+	{
+		Start(platform);
+		Driver.Tap("Play");
+		Driver.Tap("SelectButton");
+		Driver.Tap("Level1Button");
+		Driver.Wait(0.1f);
+	}
+
+	public static bool Shown(string name) { return Find(name).activeInHierarchy; }
+
 	// An active object of that name, else one in the running gameplay, else any.
 	public static GameObject Find(string name)
 	{

@@ -323,7 +323,7 @@ namespace UnityEngine
 					b.awoken = true;
 					Send(b, "Awake", null);
 				}
-				bool on = active && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy;
+				bool on = active && b.enabled;
 				if (on && !b.enableSent)
 				{
 					b.enableSent = true;
