@@ -1,7 +1,8 @@
 /*
  * Owns the levels, which are its direct children. Start hides them all and activates the one
  * stored under the one-based "level" preference. For levels after the first, the truck takes the
- * pose of the previous level's third child. Completion and failure both store a levelState string
+ * pose of the previous level's third child. A moment later, once the level's Start has collected its
+ * objectives, setArrow points the arrow at the first one. Completion and failure both store a levelState string
  * and then enable the game-over dialog, which reads that string in its Start.
  */
 using UnityEngine;
@@ -37,6 +38,7 @@ public GameObject truck;
 
 		
 			ActivateCurrentLevel();
+		Invoke ("setArrow", 0.1f);
 	}
 	void OnEnable()
 	{

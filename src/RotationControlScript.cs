@@ -9,9 +9,6 @@ using UnityEngine;
 
 public class RotationControlScript : MonoBehaviour {
 
-    /// <summary>
-    /// Private and never reassigned, so Start always selects the digger.
-    /// </summary>
     private bool diggerSelected = true;
 
     public GameObject digger;
@@ -89,6 +86,7 @@ public class RotationControlScript : MonoBehaviour {
 
     public void SelectDigger(bool shouldSelect)
     {
+        diggerSelected = shouldSelect;
         if (shouldSelect)
         {
             Debug.Log("selecting digger");

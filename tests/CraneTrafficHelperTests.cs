@@ -39,19 +39,19 @@ public class CraneTrafficHelperTests
 	static AnimationState Part(TruckAnimator t, int i) { return t.objects[i].animation["p" + i]; }
 	static bool Turned(Transform t, float x, float y, float z) { return Near(Quaternion.Euler(x, y, z) * Vector3.forward, t.localRotation * Vector3.forward); }
 
-	// Stick first so it moves before it is read; the routing before the objective, whose choice of
-	// crane must come last (RotationControlScript.Start always takes the digger).
+	// The stick first so it moves before it is read; the routing on the crane controls that the
+	// objective turns on, so it starts after the objective has chosen the crane.
 	static CraneObjective Crane(bool digger)
 	{
 		Transform rig = O("Rig", null, 500).transform;
-		JoyStick stick = O("Knob", rig).AddComponent<JoyStick>();
+		JoyStick stick = Box(O("Knob", rig, 0, 3)).AddComponent<JoyStick>();
 		(stick.cameraObject = O("Cam", rig, 0, 0, -10)).AddComponent<Camera>();
-		RotationControlScript rcs = O("Controls", rig).AddComponent<RotationControlScript>();
-		rcs.joyStick = stick; rcs.slider = O("Slider", rig).transform; rcs.speedOffset = 1;
 		CraneObjective co = O("Objective", rig).AddComponent<CraneObjective>();
-		co.rcs = rcs; co.isdiggerCrane = digger;
+		co.isdiggerCrane = digger;
 		co.snowTruck = O("Truck", rig); co.oldControls = O("Old", rig); co.craneControls = Off(O("New", rig));
-		co.digger = rcs.digger = Arm("digerCrane 1", rig);
+		RotationControlScript rcs = co.rcs = co.craneControls.AddComponent<RotationControlScript>();
+		rcs.joyStick = stick; rcs.slider = O("Slider", rig).transform; rcs.speedOffset = 1;
+		co.digger = Arm("digerCrane 1", rig);
 		co.lifter = Arm("lifterCraneClone", rig);
 		return co;
 	}

@@ -47,6 +47,8 @@ public class GamePlayTests
 		Assert.Equal(300, PlayerPrefs.GetInt("Time"));
 		Assert.Equal(5, GameConstants.life);
 		Assert.True(World.Shown("StreetLights"));
+		Driver.Wait(0.1f);
+		Assert.Equal(levels.getCurrentLevel().transform.Find("Pick"), World.Find("Arrow").GetComponent<Arrow>().target);
 		Assert.Empty(EngineHost.Errors);
 	}
 

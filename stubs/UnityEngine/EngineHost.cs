@@ -1,7 +1,8 @@
 // The host side of the engine stand-in, not Unity API: what Unity itself would do around the
 // scripts. It holds the scene, says when a scene is loaded, runs frames (Start, FixedUpdate and
-// contacts, mouse messages, Update, coroutines, animation, OnGUI, then pending destroys), feeds
-// touches, mouse, keys and axes, and sends the application's quit and pause messages.
+// contacts, mouse messages, Update, invokes and coroutines, animation, OnGUI, then pending
+// destroys), feeds touches, mouse, keys and axes, and sends the application's quit and pause
+// messages.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -27,6 +28,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Component> components = new List<Component>();
 		internal static readonly List<Routine> coroutines = new List<Routine>();
+		internal static readonly List<Routine> invokes = new List<Routine>();
 		static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static readonly Dictionary<int, Pair> contacts = new Dictionary<int, Pair>();
@@ -40,6 +42,7 @@ namespace UnityEngine
 		{
 			internal MonoBehaviour owner;
 			internal IEnumerator body;
+			internal string method;
 			internal float resumeAt;
 		}
 
@@ -55,6 +58,7 @@ namespace UnityEngine
 			objects.Clear();
 			components.Clear();
 			coroutines.Clear();
+			invokes.Clear();
 			pendingDestroys.Clear();
 			contacts.Clear();
 			touches.Clear();
@@ -111,6 +115,7 @@ namespace UnityEngine
 			}
 			MouseMessages();
 			Call("Update");
+			RunInvokes();
 			RunCoroutines();
 			foreach (Animation a in Live<Animation>())
 				if (a.enabled) a.Advance(Time.deltaTime);
@@ -393,6 +398,17 @@ namespace UnityEngine
 			WaitForSeconds wait = r.body.Current as WaitForSeconds;
 			r.resumeAt = wait != null ? Time.time + wait.seconds : Time.time;
 			return true;
+		}
+
+		// Invoke's calls that are due, as a message to their owner, unless it was destroyed.
+		static void RunInvokes()
+		{
+			foreach (Routine r in invokes.ToArray())
+				if (r.owner.destroyed || Time.time >= r.resumeAt)
+				{
+					invokes.Remove(r);
+					if (!r.owner.destroyed) Send(r.owner, r.method, null);
+				}
 		}
 
 		static void RunCoroutines()

@@ -236,6 +236,8 @@ namespace UnityEngine
 
 		public void StopAllCoroutines() { EngineHost.coroutines.RemoveAll(c => c.owner == this); }
 
+		public void Invoke(string methodName, float time) { EngineHost.invokes.Add(new EngineHost.Routine { owner = this, method = methodName, resumeAt = Time.time + time }); }
+
 		public static void print(object message) { Debug.Log(message); }
 	}
 
