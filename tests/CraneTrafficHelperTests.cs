@@ -32,7 +32,11 @@ public class CraneTrafficHelperTests
 	static VehicleControl Vc(GameObject g) { VehicleControl v = g.AddComponent<VehicleControl>(); v.enabled = false; return v; }
 	static void NoErrors() { Assert.Empty(EngineHost.Errors); }
 	static void F(int n = 1) { for (int i = 0; i < n; i++) EngineHost.Frame(); }
-	static void Mouse(float x, float y, bool held) { EngineHost.SetMouse(new Vector3(x, y), held); F(); }
+	// A drag as the platform reads it: one touch on phones, the left mouse button in the editor.
+	static bool Phone { get { return EngineHost.Platform == RuntimePlatform.Android; } }
+	static void Down(float x, float y) { if (Phone) EngineHost.Press(new Vector2(x, y)); else EngineHost.SetMouse(new Vector3(x, y), true); F(); }
+	static void Drag(float x, float y) { if (Phone) EngineHost.MoveTouch(new Vector2(x, y)); else EngineHost.SetMouse(new Vector3(x, y), true); F(); }
+	static void Up() { EngineHost.Release(); EngineHost.SetMouse(Input.mousePosition, false); F(); }
 	static object Get(object o, string f) { return o.GetType().GetField(f, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o); }
 	static bool Near(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-3f; }
 	static bool On(Animation a, string s) { return a[s].time > 0; }
@@ -85,10 +89,12 @@ public class CraneTrafficHelperTests
 		NoErrors();
 	}
 
-	[Fact]
-	public void Job12_DragsTurnTheLifterWithinRange()
+	[Theory]
+	[InlineData(RuntimePlatform.Android)]
+	[InlineData(RuntimePlatform.WindowsEditor)]
+	public void Job12_DragsTurnTheLifterWithinRange(RuntimePlatform platform)
 	{
-		World.Start(RuntimePlatform.WindowsEditor);
+		World.Start(platform);
 		CraneObjective co = Crane(false);
 		co.rcs.speedOffset = 6;
 		GameObject s = co.rcs.slider.gameObject;
@@ -100,14 +106,14 @@ public class CraneTrafficHelperTests
 		TruckAnimator t = co.lifter.GetComponent<TruckAnimator>();
 		Assert.Equal(50f, t.horizRotate);
 		Vector3 rest = co.rcs.joyStick.transform.position;
-		Mouse(100, 100, true);
+		Down(960, 540 + 324); // on the knob, 3 up from the screen's centre
 		t.horizRotate = 143.7f;
-		Mouse(640, 100, true); // 108 pixels a unit: 5 right, held at radius 3
+		Drag(1500, 540 + 324); // 108 pixels a unit: 5 right, held at radius 3
 		Assert.True(Near(Vector3.right, co.rcs.joyStick.GetPosition()) && t.horizRotate == 144);
 		Assert.True(Turned(t.objects[2], 144, 95, 86));
-		Mouse(640, 100, false);
+		Up();
 		Assert.Equal(rest, co.rcs.joyStick.transform.position);
-		Mouse(1000, 540, true); Mouse(1000, 540 + 108 * 0.8f, true); F(); // on the scroller, 0.8 up
+		Down(1000, 540); Drag(1000, 540 + 108 * 0.8f); F(); // on the scroller, 0.8 up
 		Assert.True(Near(new Vector3(0, 0.5f, 0), s.transform.localPosition));
 		Assert.Equal(3f, Part(t, 0).speed, 4);
 		NoErrors();

@@ -29,12 +29,10 @@ public static class World
 		EngineHost.PrefsPath = null;
 		EngineHost.Log = System.IO.TextWriter.Null;
 		EngineHost.Reset();
-		scene = GameScene.Build();
+		GameScene scene = GameScene.Build();
 		EngineHost.Frame();
 		return scene;
 	}
-
-	static GameScene scene;
 
 	// Level 1 started as a player starts it: Play, Select on the first vehicle, level 1.
 	public static void PlayFirstLevel(RuntimePlatform platform = RuntimePlatform.Android)
@@ -48,14 +46,6 @@ public static class World
 
 	public static bool Shown(string name) { return Find(name).activeInHierarchy; }
 
-	// An active object of that name, else one in the running gameplay, else any.
-	public static GameObject Find(string name)
-	{
-		GameObject g = EngineHost.FindAny(name);
-		if (g == null || g.activeInHierarchy || !scene.sceneManager.GamePlay) return g;
-		Transform found = null;
-		foreach (Transform t in scene.sceneManager.GamePlay.GetComponentsInChildren<Transform>(true))
-			if (t.name == name && found == null) found = t;
-		return found != null ? found.gameObject : g;
-	}
+	// An active object of that name, else the running game's copy.
+	public static GameObject Find(string name) { return EngineHost.FindAny(name); }
 }

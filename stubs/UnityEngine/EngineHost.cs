@@ -126,8 +126,15 @@ namespace UnityEngine
 		}
 
 		// Input fed by the host. A touch begins, stays stationary on the next frames until
-		// released, then ends for one frame. On phones the mouse follows the first touch.
+		// moved or released, then moves or ends for one frame. On phones the mouse follows the
+		// first touch.
 		public static void Press(Vector2 position) { touches.Clear(); touches.Add(new Touch { fingerId = 0, position = position, phase = TouchPhase.Began }); }
+
+		public static void MoveTouch(Vector2 position)
+		{
+			for (int i = 0; i < touches.Count; i++)
+				touches[i] = new Touch { fingerId = touches[i].fingerId, position = position, phase = TouchPhase.Moved };
+		}
 
 		public static void Release()
 		{
@@ -257,7 +264,8 @@ namespace UnityEngine
 				if (b.gameObject.activeInHierarchy) Send(b, "OnApplicationPause", paused);
 		}
 
-		// Objects by name, active ones first: for the host to point at what it drives.
+		// Objects by name, active ones first, else the newest inactive one (the running copy
+		// rather than its prefab): for the host to point at what it drives.
 		public static GameObject FindAny(string name)
 		{
 			GameObject inactive = null;
@@ -265,7 +273,7 @@ namespace UnityEngine
 			{
 				if (g.name != name) continue;
 				if (g.activeInHierarchy) return g;
-				if (inactive == null) inactive = g;
+				inactive = g;
 			}
 			return inactive;
 		}
