@@ -63,6 +63,6 @@ public class Arrow : MonoBehaviour {
     }
 
     void OnDisable() {
-
+           LevelObject.Objective_Complete -=objectiveCallBack;
     }
 }

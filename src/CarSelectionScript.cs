@@ -36,8 +36,12 @@ public class CarSelectionScript : MonoBehaviour
             for (int i = 0; i < Cars.Length; i++)
             {
                 Cars[i].gameObject.SetActive(false);
+                CarSpecs[i].gameObject.SetActive(false);
             }
             Cars[selectedIndex].gameObject.SetActive(true);
+            CarSpecs[selectedIndex].gameObject.SetActive(true);
+            if (text_price)
+                text_price.text = PriceArray[selectedIndex] + "";
             if (NextCarButton)
             {
                 NextCarButton.gameObject.SetActive(true);

@@ -103,6 +103,7 @@ public class HudCameraScript : MonoBehaviour
 		Debug.Log ("hudcamera");
 		Debug.Log ("Hud Camera Script");
 		timeBarValue = timeBar.transform.localScale.x;
+		checkListDialogOldPosition = checkListDialog.transform.position;
 		Debug.Log ("Time Bar value " + timeBarValue);
 
 		
@@ -296,6 +297,7 @@ public class HudCameraScript : MonoBehaviour
 		vControl.hudSpeed=0;
 		vControl.hudNitro=false;
 		vControl.hudBrake=false;
+		isBrakeApplied = false;
 	}
 	void BtnFunctions (RaycastHit mhit)
 	{

@@ -25,6 +25,11 @@ public class InAppStore : MonoBehaviour
 		SoomlaStore.Initialize (new IStoreImplementation ());
 	}
 
+	void OnDestroy ()
+	{
+		StoreEvents.OnMarketPurchase -= OnMarketPurchase;
+	}
+
 	public void purchaseInApp (string value)
 	{
 

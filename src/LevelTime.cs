@@ -1,8 +1,8 @@
 /*
  * Runs a level countdown with lives. OnEnable resets lives to 5 and picks the time limit from the
  * saved "level" number. Each frame, Update shows the lives, subtracts frame time from levelTime,
- * calls levelFailed once time or lives reach zero, and writes the remaining time to two text
- * meshes.
+ * calls levelFailed once time or lives reach zero while the game-over dialog is not yet shown,
+ * and writes the remaining time to two text meshes.
  */
 using UnityEngine;
 using System.Diagnostics;
@@ -50,7 +50,7 @@ public class LevelTime : MonoBehaviour {
 		miliseconds -= Time.deltaTime * 100;
 		levelTime -= Time.deltaTime;
 
-		if (levelTime <= 0 || GameConstants.life == 0) {
+		if ((levelTime <= 0 || GameConstants.life == 0) && !levelManager.gameOverDialouge.activeSelf) {
             levelManager.levelFailed(null);
 				}
 		

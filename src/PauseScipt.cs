@@ -1,8 +1,9 @@
 /*
  * Pauses and resumes play from the DialogButton on the same object. Pausing disables controls,
  * flags GamePlayManager, shows the dialog and sets timeScale to 0. Resuming replays four bus
- * sounds, hides the dialog and restores timeScale to 1. gamePaused stops the public PauseGame and
- * ResumeGame from repeating a step, while the button toggles between them.
+ * sounds, hides the dialog, turns the controls back on and restores timeScale to 1. gamePaused
+ * stops the public PauseGame and ResumeGame from repeating a step, while the button toggles
+ * between them.
  */
 using System;
 using UnityEngine;
@@ -76,6 +77,7 @@ public class PauseScipt : MonoBehaviour {
         bussounds[2].audio.Play();
         bussounds[3].audio.Play();
         pauseDialouge.SetActive(false);
+        control.SetActive(true);
         Time.timeScale = 1.0F;
         gamePaused = false;
         gamePlayManager.gameIsPaued = false;

@@ -257,6 +257,7 @@ public class GamePlayTests
 		Driver.Tap("PauseButton");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(World.Shown("PauseDialog"));
+		Assert.True(World.Shown("Controls")); // the button's own resume turns the controls back on
 
 		GameObject before = scene.sceneManager.GamePlay;
 		Driver.Tap("PauseButton");
