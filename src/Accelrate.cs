@@ -17,7 +17,7 @@ public class Accelrate : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        if (driveScript == null)
+        if (driveScript == null && GameObject.FindGameObjectWithTag("car"))
         {
             driveScript = GameObject.FindGameObjectWithTag("car").GetComponent<VehicleControl>();
         }

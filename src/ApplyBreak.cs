@@ -16,7 +16,7 @@ public class ApplyBreak : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        if (!driveScript)
+        if (!driveScript && GameObject.FindGameObjectWithTag("car"))
         {
             driveScript = GameObject.FindGameObjectWithTag("car").GetComponent<VehicleControl>();
         }

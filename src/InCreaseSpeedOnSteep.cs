@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Caches VehicleControl's carSetting.carPower at Start. Each frame it sets carPower to that base plus
-/// increasedPower while transform.rotation.x is below SteepRot, and to the base otherwise.
+/// increasedPower while the pitch, transform.eulerAngles.x in degrees, is below SteepRot, and to the base
+/// otherwise.
 /// </summary>
 public class InCreaseSpeedOnSteep : MonoBehaviour {
 
@@ -19,7 +20,7 @@ public class InCreaseSpeedOnSteep : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (transform.rotation.x < SteepRot)
+        if (transform.eulerAngles.x < SteepRot)
         {
             ds.carSetting.carPower = normalPower + increasedPower;
         }

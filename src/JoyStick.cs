@@ -62,7 +62,7 @@ public class JoyStick : MonoBehaviour {
 					}
 				}
 				
-				if ( touch.phase == TouchPhase.Ended)
+				if ( touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 				{
 					if(Input.GetTouch(i).fingerId==fingerId)
 					{ 

@@ -290,7 +290,7 @@ public class VehicleControl:MonoBehaviour
 			sound.audio.Play ();
 		}
 		
-		if (collision.gameObject.tag != "traffic" && collision.gameObject.tag != "road" && collision.gameObject.tag == "road_along") {
+		if (collision.gameObject.tag != "traffic" && collision.gameObject.tag != "road" && collision.gameObject.tag != "road_along") {
 			sound.audio.Play ();
 		}
 		

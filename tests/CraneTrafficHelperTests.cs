@@ -29,7 +29,8 @@ public class CraneTrafficHelperTests
 	}
 
 	static GameObject Off(GameObject g) { g.SetActive(false); return g; }
-	static VehicleControl Vc(GameObject g) { VehicleControl v = g.AddComponent<VehicleControl>(); v.enabled = false; return v; }
+	// A parked vehicle with its hit sound, which any contact but road and traffic plays.
+	static VehicleControl Vc(GameObject g) { VehicleControl v = g.AddComponent<VehicleControl>(); v.enabled = false; (v.sound = O("HitSound")).AddComponent<AudioSource>(); return v; }
 	static void NoErrors() { Assert.Empty(EngineHost.Errors); }
 	static void F(int n = 1) { for (int i = 0; i < n; i++) EngineHost.Frame(); }
 	// A drag as the platform reads it: one touch on phones, the left mouse button in the editor.
@@ -201,9 +202,9 @@ public class CraneTrafficHelperTests
 		InCreaseSpeedOnSteep s = car.AddComponent<InCreaseSpeedOnSteep>(); s.ds = vc;
 		F();
 		Assert.True(r.NumberOFBlockToRemove == 1 && a == null && rock != null && done == null);
-		Assert.Equal(105f, vc.carSetting.carPower); // rotation.x 0 < 330: boosted even when flat
+		Assert.Equal(105f, vc.carSetting.carPower); // pitch 0 < 330: boosted even when flat
 		b.transform.position = zone.transform.position;
-		s.SteepRot = 0.2f; car.transform.rotation = Quaternion.Euler(30, 0, 0); // x = sin 15 = 0.26
+		car.transform.rotation = Quaternion.Euler(-20, 0, 0); // pitch 340 degrees, not below 330
 		vc.carSetting.carPower = 300;
 		F();
 		Assert.True(r.NumberOFBlockToRemove == 0 && b == null && next.activeSelf && !zone.collider.enabled && done == zone);
