@@ -334,9 +334,9 @@ public class GameScene
 		path.isCircular = true;
 		Obj("Node1", path.gameObject, 0, 0, 10);
 		Obj("Node2", path.gameObject, 0, 0, 60);
-		// PathWay lists the children from the last but one backwards: Node3 comes first.
-		Transform first = Obj("Node3", path.gameObject, 10, 0, 60).transform;
-		Obj("Node4", path.gameObject, 10, 0, 10);
+		Obj("Node3", path.gameObject, 10, 0, 60);
+		// PathWay lists the children from the last backwards: Node4 comes first.
+		Transform first = Obj("Node4", path.gameObject, 10, 0, 10).transform;
 		GameObject traffic = Obj("TrafficCar", world, 30, 0, 0);
 		traffic.tag = "Cars";
 		traffic.AddComponent<BoxCollider>().size = new Vector3(2, 2, 4);
@@ -344,6 +344,7 @@ public class GameScene
 		Way_Points way = traffic.AddComponent<Way_Points>();
 		way.path = path;
 		way.objectToMoveTowards = first;
+		way.isCustomStart = true;
 		way.speed = 5;
 		way.turnSpeed = 2;
 		traffic.AddComponent<CheckForTrafficCollision>();

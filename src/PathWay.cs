@@ -21,7 +21,7 @@ public class PathWay : MonoBehaviour
 
         for (int j = 0; j < nodes.Length; j++)
         {
-            nodes[j] = o[j + 1];
+            nodes[j] = o[j];
         }
     }
 

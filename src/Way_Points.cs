@@ -13,7 +13,7 @@ public class Way_Points : MonoBehaviour {
 
 
 
-	void start () {
+	void Start () {
 		follow = false ;
 		Debug.Log ("TrainWayPointFollow starts");
 		 
@@ -28,7 +28,7 @@ public class Way_Points : MonoBehaviour {
 	void Update () {
 
 		if (!path.isCircular) {
-			if (path.nodes.Length-1 == currentNodeIndex) {
+			if (path.nodes.Length-1 == currentNodeIndex && (transform.position - path.nodes[currentNodeIndex].position).magnitude<2) {
 				this.gameObject.GetComponent<Way_Points>().enabled = false;
 			}
 
@@ -83,12 +83,13 @@ public class Way_Points : MonoBehaviour {
 
 	void checkAndChangeNextNode()
 	{
-		if((transform.position - path.nodes[currentNodeIndex].transform.position ).magnitude<2) {
+		bool reached = (transform.position - path.nodes[currentNodeIndex].transform.position ).magnitude<2;
+		if(reached && currentNodeIndex < path.nodes.Length-1) {
 			currentNodeIndex ++;
 			objectToMoveTowards =path.nodes [currentNodeIndex];
 
 		}
-		if(path.isCircular && path.nodes.Length-1==currentNodeIndex) {
+		else if(reached && path.isCircular && path.nodes.Length-1==currentNodeIndex) {
 			currentNodeIndex=0;
 			objectToMoveTowards=path.nodes[currentNodeIndex];
 			currentNodeTrasform=path.nodes[currentNodeIndex].transform;

@@ -219,7 +219,7 @@ public class CraneTrafficHelperTests
 		path.isCircular = circular;
 		for (int i = 1; i < 4; i++) O("N" + i, path.transform, 0, 0, 5 * i);
 		Way_Points w = O("Traffic", null, x).AddComponent<Way_Points>();
-		w.path = path; w.speed = 6; w.turnSpeed = 5;
+		w.path = path; w.speed = 6; w.turnSpeed = 5; w.isCustomStart = true;
 		return w;
 	}
 
@@ -228,17 +228,17 @@ public class CraneTrafficHelperTests
 	{
 		World.Start();
 		Way_Points w = Traffic(-1000, true);
-		Transform n1 = w.path.transform.GetChild(0), n2 = w.path.transform.GetChild(1);
-		w.objectToMoveTowards = n2;
+		Transform n1 = w.path.transform.GetChild(0), n2 = w.path.transform.GetChild(1), n3 = w.path.transform.GetChild(2);
+		w.objectToMoveTowards = n2; // the custom start node
 		w.gameObject.AddComponent<CheckForTrafficCollision>();
-		Way_Points open = Traffic(-1050, false); // starts 1 from N1, its second node
-		open.currentNodeIndex = 1;
-		open.transform.position = (open.objectToMoveTowards = open.path.transform.GetChild(0)).position + Vector3.forward;
+		Way_Points open = Traffic(-1050, false); // 3 short of N1, its last node
+		open.transform.position = (open.objectToMoveTowards = open.path.transform.GetChild(0)).position - 3 * Vector3.forward;
 		F();
-		// Children reversed, then the first skipped: N3 is dropped and the path's root ends the list.
-		Assert.Equal(new[] { n2, n1, w.path.transform }, w.path.nodes);
+		// The children in reverse order, the path's own root left out.
+		Assert.Equal(new[] { n3, n2, n1 }, w.path.nodes);
+		Assert.Equal(1, w.currentNodeIndex);
 		F(90); // 0.1 a frame: within 2 of N2 after 80 frames
-		Assert.True(w.currentNodeIndex == 1 && w.objectToMoveTowards == n1);
+		Assert.True(w.currentNodeIndex == 2 && w.objectToMoveTowards == n1); // the loop's last node is visited
 		GameObject ahead = Box(O("Ahead"), "car", false, 2);
 		ahead.transform.position = w.transform.position + w.transform.forward * 5; F();
 		Vector3 at = w.transform.position;
@@ -246,9 +246,10 @@ public class CraneTrafficHelperTests
 		Assert.True(!w.enabled && at == w.transform.position);
 		Off(ahead); F(2);
 		Assert.True(w.enabled && at != w.transform.position);
-		w.transform.position = n1.position + Vector3.forward; F(); // the loop wraps before the root
-		Assert.True(w.currentNodeIndex == 0 && w.objectToMoveTowards == n2);
-		Assert.True(open.currentNodeIndex == 2 && open.objectToMoveTowards == open.path.transform && !open.enabled);
+		w.transform.position = n1.position + Vector3.forward; F(); // the loop wraps after its last node
+		Assert.True(w.currentNodeIndex == 0 && w.objectToMoveTowards == n3);
+		Assert.True(open.currentNodeIndex == 2 && !open.enabled); // stopped at its last node, not before
+		Assert.InRange((open.transform.position - open.objectToMoveTowards.position).magnitude, 0, 2);
 		NoErrors();
 	}
 
