@@ -23,7 +23,7 @@ public class RayCastTest : MonoBehaviour {
 		t.LookAt(cameraTarget);
 		direction /= distance; 
 
-		Debug.DrawLine(transform.position , t.forward, Color.red); 
+		Debug.DrawLine(transform.position , transform.position + t.forward, Color.red); 
 
 	}
 

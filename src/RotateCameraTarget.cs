@@ -1,7 +1,8 @@
 /*
  * Each frame casts a ray downward, and on a hit compares the hit object's name with names and its
- * tag with tags. A match turns cameraTarget by rotateAngle around Y, and the rotated flag limits
- * this to once per change from no match to match. A non-match clears the flag.
+ * tag with tags. A match of either turns cameraTarget by rotateAngle around Y, and the rotated flag
+ * limits this to once per change from no match to match. When neither matches, cameraTarget turns
+ * back and the flag clears.
  */
 using UnityEngine;
 
@@ -14,6 +15,7 @@ public class RotateCameraTarget : MonoBehaviour {
 	private Transform normalTransform;
 	private RaycastHit hit;
 	private bool rotated = false;
+	private bool matched;
 
 
 	// Use this for initialization
@@ -37,15 +39,23 @@ public class RotateCameraTarget : MonoBehaviour {
 
 	private void CheckAndRotateTarger()
 	{
-		// Names are checked first and tags last, so when both arrays are filled, the tag result
-		// sets rotated last in each frame.
+		// Either check may find a match; an empty array takes no part.
+		matched = false;
 		checkForNames ();
 		checkForTags ();
+		if (matched)
+		{
+			rotateCameraTarget();
+		}
+		else
+		{
+			normalCameraTarget();
+		}
 	}
 	
 	private void checkForTags()
 	{
-		// An empty array skips this check and leaves rotated as it was.
+		// An empty array skips this check.
 		if(tags.Length>0)
 		{
 			
@@ -60,11 +70,7 @@ public class RotateCameraTarget : MonoBehaviour {
 			}
 			if (hasTag)
 			{
-				rotateCameraTarget();
-			}
-			else
-			{
-				normalCameraTarget();
+				matched = true;
 			}
 		}
 	}
@@ -86,11 +92,7 @@ public class RotateCameraTarget : MonoBehaviour {
 			}
 			if (hasName)
 			{
-				rotateCameraTarget();
-			}
-			else
-			{
-				normalCameraTarget();
+				matched = true;
 			}
 		}
 	}
@@ -112,8 +114,7 @@ public class RotateCameraTarget : MonoBehaviour {
 			Debug.Log ("normalCameraTarget");
 			
 			rotated = false;
-			// Turning by zero degrees leaves cameraTarget as it is; only the flag is reset here.
-			cameraTarget.Rotate (0, 0, 0);
+			cameraTarget.Rotate (0, -rotateAngle, 0);
 		}
 		
 	}

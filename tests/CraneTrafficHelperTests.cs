@@ -292,8 +292,11 @@ public class CraneTrafficHelperTests
 		F(3);
 		Assert.True(Turned(r.cameraTarget, 0, 90, 0));
 		deck.tag = "road"; F();
+		Assert.True(Turned(r.cameraTarget, 0, 0, 0)); // turned back
 		deck.tag = "bridge"; F(2);
-		Assert.True(Turned(r.cameraTarget, 0, 180, 0));
+		Assert.True(Turned(r.cameraTarget, 0, 90, 0));
+		r.names = new[] { "Deck" }; deck.tag = "road"; F(3); // the name matches, the tag does not
+		Assert.True(Turned(r.cameraTarget, 0, 90, 0));
 	}
 
 	[Fact]
