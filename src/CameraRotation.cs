@@ -22,7 +22,7 @@ public class CameraRotation : MonoBehaviour {
         Vector3 direction = playerToCamera/distance;
 
 
-        Debug.DrawLine(transform.position, direction, Color.red);
+        Debug.DrawLine(transform.position, transform.position + direction, Color.red);
 
 	}
 }

@@ -204,7 +204,7 @@ public class HudCameraScript : MonoBehaviour
 						}
 					}
 
-					if (touch.phase == TouchPhase.Ended)
+					if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 					{
 						touchEndFunctions(hit);
 					}

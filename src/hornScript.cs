@@ -22,7 +22,7 @@ public class hornScript : MonoBehaviour {
 
         Debug.Log("Horn Sound Played");
 
-        if (!driveScript)
+        if (!driveScript && GameObject.FindGameObjectWithTag("car"))
         {
             driveScript = GameObject.FindGameObjectWithTag("car").GetComponent<VehicleControl>();
         }
