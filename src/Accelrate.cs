@@ -36,7 +36,10 @@ public class Accelrate : MonoBehaviour {
 
     public void clickEnd(GameObject obj)
     {
-        driveScript.hudSpeed = 0;
+        if (driveScript)
+        {
+            driveScript.hudSpeed = 0;
+        }
         Debug.Log(" Accelrate Touch End");
       
     }

@@ -24,12 +24,14 @@ public class ApplyBreak : MonoBehaviour {
 
     public void clickStart(GameObject obj)
     {
+        if (driveScript)
             driveScript.hudSpeed = -1;
         Debug.Log("Accelrate Touch Begin");
     }
 
     public void clickEnd(GameObject obj)
     {
+        if (driveScript)
             driveScript.hudSpeed = 0;
         Debug.Log(" Accelrate Touch End");
     }

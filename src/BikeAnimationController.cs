@@ -17,11 +17,11 @@ public class BikeAnimationController : MonoBehaviour {
         float h = Input.GetAxis("Vertical");
         if(v>0)
         {
-            steerLeft(v);
+            steerRight(v);
         }
         if(v<0)
         {
-            steerRight(v);
+            steerLeft(-v);
         }
 	}
 
@@ -41,7 +41,7 @@ public class BikeAnimationController : MonoBehaviour {
         {
             steerLeft(-(steerAngle / maximumSteer));
         }
-        if (steerAngle > 0 && steerAngle > maximumSteer)
+        if (steerAngle > 0 && steerAngle > -maximumSteer)
         {
             steerRight(steerAngle / maximumSteer);
         }

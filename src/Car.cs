@@ -4,11 +4,13 @@ public class Car : MonoBehaviour {
 
     public GameObject[] Wheels;
     public WheelCollider[] colliders;
-    private float currentVelocity;
+    private float[] currentVelocity;
 
 	// Use this for initialization
 	void Start () {
-        currentVelocity = 1f;
+        currentVelocity = new float[colliders.Length];
+        for (int i = 0; i < currentVelocity.Length; ++i)
+            currentVelocity[i] = 1f;
 	}
 	
 	// Update is called once per frame
@@ -23,7 +25,7 @@ public class Car : MonoBehaviour {
             {
                 Vector3 point = col.transform.up * (col.radius + col.transform.InverseTransformPoint(hit.point).y);
 
-                Wheels[i].transform.localPosition = new Vector3(point.x, Mathf.SmoothDamp(Wheels[i].transform.localPosition.y, point.y, ref currentVelocity, 0.02f), point.z);
+                Wheels[i].transform.localPosition = new Vector3(point.x, Mathf.SmoothDamp(Wheels[i].transform.localPosition.y, point.y, ref currentVelocity[i], 0.02f), point.z);
             }
         }
     }

@@ -330,12 +330,12 @@ public class CraneTrafficHelperTests
 		BikeAnimationController bike = O("Bike").AddComponent<BikeAnimationController>();
 		Animation ba = bike.animationComponent = bike.gameObject.AddComponent<Animation>();
 		EngineHost.SetAxis("Horizontal", -0.5f); F();
-		Assert.True(On(ba, "DriveRight") && !On(ba, "DriveLeft"));
+		Assert.True(On(ba, "DriveLeft") && !On(ba, "DriveRight"));
 		EngineHost.SetAxis("Horizontal", 0);
 		bike.animateSteer(-10, 30);
-		bike.animateSteer(10, 30); // right only beyond the maximum
+		bike.animateSteer(10, 30); // right within the maximum
 		F();
-		Assert.True(On(ba, "DriveLeft") && !On(ba, "DriveRight"));
+		Assert.True(On(ba, "DriveRight") && !On(ba, "DriveLeft"));
 
 		AnimationManager am = O("Police").AddComponent<AnimationManager>();
 		Animation pa = am.policeAnimationComponent = Anim(am.gameObject, "run");
