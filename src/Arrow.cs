@@ -36,21 +36,21 @@ public class Arrow : MonoBehaviour {
             switch (className)
             {
                 case "PickPointObjective":
-                    GameObject temp ;
-                    temp = (obj.GetComponent<PickPointObjective>()).next;
-                    if (temp != null)
+                    GameObject nextStop ;
+                    nextStop = obj.GetComponent<PickPointObjective>().next;
+                    if (nextStop != null)
                     {
-                        target = temp.transform;
+                        target = nextStop.transform;
                     }
                      Debug.Log("PickPointObjective test");
                     break;
                 case "RemoveIceObjective":
-                    GameObject temp1;
-                    temp1 = obj.GetComponent<RemoveIceObjective>().next;
+                    GameObject nextObjective;
+                    nextObjective = obj.GetComponent<RemoveIceObjective>().next;
                    
-                    if (temp1 != null)
+                    if (nextObjective != null)
                     {
-                        target = temp1.transform;
+                        target = nextObjective.transform;
                     }
                 	 Debug.Log("RemoveIceObjective test");
                     break;

@@ -13,15 +13,15 @@ public class BikeAnimationController : MonoBehaviour {
 	void Update () {
 
 
-        float v = Input.GetAxis("Horizontal");
-        float h = Input.GetAxis("Vertical");
-        if(v>0)
+        float h = Input.GetAxis("Horizontal");
+        float v = Input.GetAxis("Vertical");
+        if(h>0)
         {
-            steerRight(v);
+            steerRight(h);
         }
-        if(v<0)
+        if(h<0)
         {
-            steerLeft(-v);
+            steerLeft(-h);
         }
 	}
 

@@ -13,13 +13,11 @@ public class CameraRotation : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        Vector3 playerToCamera = cameraTarget.position - transform.position;
+        Vector3 cameraToTarget = cameraTarget.position - transform.position;
 
-        float distance = playerToCamera.magnitude;
+        float distance = cameraToTarget.magnitude;
 
-        Transform targetTransform = transform;
-
-        Vector3 direction = playerToCamera/distance;
+        Vector3 direction = cameraToTarget/distance;
 
 
         Debug.DrawLine(transform.position, transform.position + direction, Color.red);

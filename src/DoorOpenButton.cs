@@ -26,7 +26,7 @@ public class DoorOpenButton : MonoBehaviour
     {
         GetComponent<DialogButton>().TouchDown_Click_Event += DoorOpenButtonClicked;
     }
-    void DoorOpenButtonClicked(GameObject gameObject)
+    void DoorOpenButtonClicked(GameObject button)
     {
         if (name == "Pick")
         {
@@ -45,8 +45,6 @@ public class DoorOpenButton : MonoBehaviour
         // Runs whatever name holds, even when it matches neither mode.
         car.rigidbody.isKinematic = false;
 
-        // The parameter shadows the component's own gameObject, so this hides the object passed by
-        // the event.
-        gameObject.SetActive(false);
+        button.SetActive(false);
     }
 }

@@ -156,12 +156,12 @@ public class GameOverDialouge : MonoBehaviour {
 			// Start already advanced the saved level, so restarting after a completion steps it
 			// back to replay the level just finished. A saved 4 becomes 3, and a saved 1 (after
 			// the level-10 wrap) becomes 10.
-			int incrementedLevel=level - 1;
-			if(incrementedLevel<1)
+			int previousLevel=level - 1;
+			if(previousLevel<1)
 			{
-				incrementedLevel=10;
+				previousLevel=10;
 			}
-			PlayerPrefs.SetInt("level",incrementedLevel);
+			PlayerPrefs.SetInt("level",previousLevel);
 			PlayerPrefs.Save();
 		}
 		sound.audio.Play();

@@ -22,8 +22,8 @@ public class HookCollisionScript : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        Vector3 fwd = transform.TransformDirection(Vector3.up);
-        if (Physics.Raycast(transform.position, -fwd, out hit))
+        Vector3 up = transform.TransformDirection(Vector3.up);
+        if (Physics.Raycast(transform.position, -up, out hit))
         {
             Debug.DrawLine(transform.position, hit.point, Color.red);
             Debug.Log(" Raycast Collider Name = " + hit.collider.gameObject.name);

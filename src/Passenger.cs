@@ -50,15 +50,15 @@ public class Passenger : MonoBehaviour {
         {
             // The ray starts 2.5 units above the pivot and is cast 20 units along the facing
             // direction after LookAt turns toward the target.
-            Vector3 forward = new Vector3(this.transform.position.x, this.transform.position.y + 2.5f, this.transform.position.z);
+            Vector3 rayOrigin = new Vector3(this.transform.position.x, this.transform.position.y + 2.5f, this.transform.position.z);
 
             if( target != null)
                 transform.LookAt(target.transform);
             RaycastHit[] hits ;
 
             // ... and draw a ray in the scene view from the point of aim, in the direction of aim
-            hits = Physics.RaycastAll(forward, transform.TransformDirection(Vector3.forward), 20.0f);
-            Debug.DrawRay(forward, transform.TransformDirection(Vector3.forward) * 20);
+            hits = Physics.RaycastAll(rayOrigin, transform.TransformDirection(Vector3.forward), 20.0f);
+            Debug.DrawRay(rayOrigin, transform.TransformDirection(Vector3.forward) * 20);
             for (int i = 0; i < hits.Length; i++)
             {
                 if (hits[i].collider.tag == "CarCollider")

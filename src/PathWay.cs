@@ -8,20 +8,18 @@ public class PathWay : MonoBehaviour
 
     void Start()
     {
-        Transform[] o = GetComponentsInChildren<Transform>();
-        Transform[] t = new Transform[o.Length];
-        nodes = new Transform[o.Length - 1];
+        Transform[] children = GetComponentsInChildren<Transform>();
+        Transform[] reversed = new Transform[children.Length];
+        nodes = new Transform[children.Length - 1];
 
-        for (int i = 0; i < o.Length; i++)
+        for (int i = 0; i < children.Length; i++)
         {
-            t[o.Length - 1 - i] = o[i];
+            reversed[children.Length - 1 - i] = children[i];
         }
-
-        o = t;
 
         for (int j = 0; j < nodes.Length; j++)
         {
-            nodes[j] = o[j];
+            nodes[j] = reversed[j];
         }
     }
 

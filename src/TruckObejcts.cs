@@ -11,23 +11,23 @@ public class TruckObejcts : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
-		int a=PlayerPrefs.GetInt("level");
-		if(a==1|| a==5 || a==8)
+		int level=PlayerPrefs.GetInt("level");
+		if(level==1|| level==5 || level==8)
 		{
 			
 			rain.SetActive(true);
 		}
-		if(a==2 || a==4||a==6|| a==3)
+		if(level==2 || level==4||level==6|| level==3)
 		{
 			
 			rain.SetActive(false);
 		}
-		if(a==7 || a==9 ) 
+		if(level==7 || level==9 ) 
 		{
 			
 			rain.SetActive(true);
 		}
-		if(a==10 )
+		if(level==10 )
 		{
 			
 			rain.SetActive(false);

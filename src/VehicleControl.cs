@@ -416,7 +416,7 @@ public class VehicleControl:MonoBehaviour
 		float rpm = 0;
 		int motorizedWheels = 0;
 		bool floorContact = false;
-		int lastSkidSound = 0;
+		int wheelIndex = 0;
 		
 		for (int i = 0; i < wheels.Length; i++) {
 			WheelComponent comp = wheels [i];
@@ -525,14 +525,14 @@ public class VehicleControl:MonoBehaviour
 			
 			if (collider.GetGroundHit (out hit)) {
 				if ((bool)carParticles.brakeParticlePerfab) {
-					if (Particle[lastSkidSound] == null) {
-						Particle[lastSkidSound] = Instantiate(carParticles.brakeParticlePerfab, comp.wheel.position, Quaternion.identity) as GameObject;
-						Particle[lastSkidSound].name = "WheelParticle";
-						Particle[lastSkidSound].transform.parent = transform;
-						Particle[lastSkidSound].AddComponent<AudioSource>();
+					if (Particle[wheelIndex] == null) {
+						Particle[wheelIndex] = Instantiate(carParticles.brakeParticlePerfab, comp.wheel.position, Quaternion.identity) as GameObject;
+						Particle[wheelIndex].name = "WheelParticle";
+						Particle[wheelIndex].transform.parent = transform;
+						Particle[wheelIndex].AddComponent<AudioSource>();
 					}
 
-					ParticleSystem ps = Particle[lastSkidSound].GetComponent<ParticleSystem>();
+					ParticleSystem ps = Particle[wheelIndex].GetComponent<ParticleSystem>();
 					
 					bool grounded = false;
 					
@@ -541,35 +541,35 @@ public class VehicleControl:MonoBehaviour
 							grounded = carSetting.hitGround [g].grounded;
 							
 							if ((brake || slip > 3f) && speed > 10) {
-								Particle[lastSkidSound].audio.clip = carSetting.hitGround [g].brakeSound;
-							} else if ((Particle[lastSkidSound].audio.clip != carSetting.hitGround [g].groundSound) && !Particle[lastSkidSound].audio.isPlaying) {
-								Particle[lastSkidSound].audio.clip = carSetting.hitGround [g].groundSound;
+								Particle[wheelIndex].audio.clip = carSetting.hitGround [g].brakeSound;
+							} else if ((Particle[wheelIndex].audio.clip != carSetting.hitGround [g].groundSound) && !Particle[wheelIndex].audio.isPlaying) {
+								Particle[wheelIndex].audio.clip = carSetting.hitGround [g].groundSound;
 							}
 							
-							Particle[lastSkidSound].GetComponent<ParticleSystem>().startColor = carSetting.hitGround [g].brakeColor;
+							Particle[wheelIndex].GetComponent<ParticleSystem>().startColor = carSetting.hitGround [g].brakeColor;
 						}
 					}
 					
 					if (grounded && speed > 10 && !brake) {
 						ps.enableEmission = true;
-						Particle[lastSkidSound].audio.volume = 1f;
+						Particle[wheelIndex].audio.volume = 1f;
 						
-						if (!Particle[lastSkidSound].audio.isPlaying) {
-							Particle[lastSkidSound].audio.Play ();
+						if (!Particle[wheelIndex].audio.isPlaying) {
+							Particle[wheelIndex].audio.Play ();
 						}
 					} else {
 						
 						if ((brake || slip > 3f) && speed > 10) {
 							if ((accel < 0f) || ((brake || slip > 3f) && (comp == wheels [2] || comp == wheels [3]))) {
-								if (!Particle[lastSkidSound].audio.isPlaying) {
-									Particle[lastSkidSound].audio.Play ();
+								if (!Particle[wheelIndex].audio.isPlaying) {
+									Particle[wheelIndex].audio.Play ();
 								}
 								ps.enableEmission = true;
-								Particle[lastSkidSound].audio.volume = Mathf.Clamp (speed / 25, 0, 1);
+								Particle[wheelIndex].audio.volume = Mathf.Clamp (speed / 25, 0, 1);
 							}
 						} else {
 							ps.enableEmission = false;
-							Particle[lastSkidSound].audio.volume = Mathf.Lerp (Particle[lastSkidSound].audio.volume, 0, Time.deltaTime * 10);
+							Particle[wheelIndex].audio.volume = Mathf.Lerp (Particle[wheelIndex].audio.volume, 0, Time.deltaTime * 10);
 						}
 					}
 				}
@@ -580,15 +580,15 @@ public class VehicleControl:MonoBehaviour
 				floorContact = floorContact || comp.drive;
 			} else {
 				
-				if (Particle[lastSkidSound] != null) {
-					ParticleSystem ps = Particle[lastSkidSound].GetComponent<ParticleSystem>();
+				if (Particle[wheelIndex] != null) {
+					ParticleSystem ps = Particle[wheelIndex].GetComponent<ParticleSystem>();
 					ps.enableEmission = false;
 				}
 				
 				pos.y = comp.startPos.y - carWheels.setting.Distance;
 			}
 			
-			lastSkidSound ++;
+			wheelIndex ++;
 			comp.wheel.localPosition = pos;
 		}
 		
@@ -620,10 +620,10 @@ public class VehicleControl:MonoBehaviour
 				if (Mathf.Abs (collider.rpm) > Mathf.Abs (wantedRPM)) {
 					collider.motorTorque = 0;
 				} else {
-					float curTorque = collider.motorTorque;
+					float lastTorque = collider.motorTorque;
 					
 					if (!brake && accel != 0) {
-						collider.motorTorque = (curTorque * 0.9f) + (newTorque) * 0.1f;
+						collider.motorTorque = (lastTorque * 0.9f) + (newTorque) * 0.1f;
 					}
 				}
 			}

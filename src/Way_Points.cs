@@ -67,9 +67,9 @@ public class Way_Points : MonoBehaviour {
 
 				// the second argument, upwards, defaults to Vector3.up
 				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (objectToMoveTowards.position - transform.position), rotSpeed);
-				float TrainSpeed = Mathf.Clamp01 (speed * Time.deltaTime);
+				float moveSpeed = Mathf.Clamp01 (speed * Time.deltaTime);
 
-				transform.position += transform.forward * TrainSpeed;
+				transform.position += transform.forward * moveSpeed;
 
 				Debug.DrawLine (transform.position, objectToMoveTowards.position, Color.cyan);
 
