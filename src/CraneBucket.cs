@@ -12,9 +12,9 @@ public class CraneBucket : MonoBehaviour {
 
     private GameObject mudObjectBucket;
     private bool arm1enable = false, arm2enable = false, isMudLoaded = false;
-    float arm2Time;
-    private bool arm1pos;
     float arm1Time;
+    private bool arm2pos;
+    float arm2Time;
     public CraneObjective craneObjective;
     public GameObject mud1,mud2,mud3,mud4,mud5;
     private bool[] arrMudBool = new bool[5];
@@ -39,18 +39,18 @@ public class CraneBucket : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // arm2Time still holds last frame's parent clip time here, so it must be compared before
+        // arm1Time still holds last frame's parent clip time here, so it must be compared before
         // the next line overwrites it; e.g. last 0.6 and now 0.5 gives true.
-        arm1enable = arm2Time > transform.parent.animation[transform.parent.animation.clip.name].time;
-        arm2Time = transform.parent.animation[transform.parent.animation.clip.name].time;
+        arm1enable = arm1Time > transform.parent.animation[transform.parent.animation.clip.name].time;
+        arm1Time = transform.parent.animation[transform.parent.animation.clip.name].time;
         // True once the bucket clip has passed 0.2 of its time; the trigger path requires this
         // before it loads.
-        arm1pos = transform.animation[transform.animation.clip.name].time > 0.2;
+        arm2pos = transform.animation[transform.animation.clip.name].time > 0.2;
         
-        // Same backward test for the bucket's own clip. arm1Time starts at 0, so the first frame
+        // Same backward test for the bucket's own clip. arm2Time starts at 0, so the first frame
         // never counts as backward.
-        arm2enable = arm1Time > transform.animation[transform.animation.clip.name].time;
-        arm1Time = transform.animation[transform.animation.clip.name].time;
+        arm2enable = arm2Time > transform.animation[transform.animation.clip.name].time;
+        arm2Time = transform.animation[transform.animation.clip.name].time;
         if (arm2enable)
         {
             Vector3 fwd = transform.TransformDirection(Vector3.forward);
@@ -62,7 +62,7 @@ public class CraneBucket : MonoBehaviour {
                 Debug.Log("hit object:" + hit.collider.name);
                 if (hit.collider.tag == "MudMud")
                 {
-                    Debug.Log("Mud Collided =============================================================== 11 " + arm1enable + " " + arm1pos + " " + isMudLoaded);
+                    Debug.Log("Mud Collided =============================================================== 11 " + arm1enable + " " + arm2pos + " " + isMudLoaded);
                     // An empty bucket is required, so a second mud object is not consumed while
                     // one is being carried.
                     if (!isMudLoaded)
@@ -104,10 +104,10 @@ public class CraneBucket : MonoBehaviour {
         Debug.Log("OnTrigger crane bucket");
         if (other.collider.tag == "MudMud")
         {
-            Debug.Log("Mud Collided =============================================================== 11 " + arm1enable + " " + arm1pos + " " + isMudLoaded);
+            Debug.Log("Mud Collided =============================================================== 11 " + arm1enable + " " + arm2pos + " " + isMudLoaded);
             // Loading needs three things: the parent clip running backward on the latest Update,
             // the bucket clip past 0.2, and an empty bucket.
-            if (arm1enable && arm1pos && !isMudLoaded)
+            if (arm1enable && arm2pos && !isMudLoaded)
             {
                 other.collider.gameObject.SetActive(false);
                 mudObjectBucket.SetActive(true);

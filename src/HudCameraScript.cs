@@ -50,7 +50,7 @@ public class HudCameraScript : MonoBehaviour
 	public bool gasStation=false;
 	public bool repairShop=false;
 	public bool sleepStation=false;
-	private int isListOn=0;
+	private int isLightOn=0;
 	
 	
 	public AudioClip hornClip;
@@ -531,18 +531,18 @@ public class HudCameraScript : MonoBehaviour
 	{
 		
 		playLightSound();
-		if(isListOn==0)
+		if(isLightOn==0)
 		{
 			lightButton.GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load ("2D/GamePlay/HeadlightOn", typeof(Sprite));
 			SelectedTruckLights.SetActive(true);
-			isListOn=1;
+			isLightOn=1;
 			
 		}
 		else
 		{
 			lightButton.GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load ("2D/GamePlay/HeadlightOff", typeof(Sprite));
 			SelectedTruckLights.SetActive(false);
-			isListOn=0;
+			isLightOn=0;
 		}
 	}
 

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class ViewFPS : MonoBehaviour
 {
-    private float timeA;
+    private float windowStart;
 
     private int fps;
 
@@ -16,19 +16,19 @@ public class ViewFPS : MonoBehaviour
 
     private void Start()
     {
-        timeA = Time.timeSinceLevelLoad;
+        windowStart = Time.timeSinceLevelLoad;
     }
 
     private void Update()
     {
-        if (Time.timeSinceLevelLoad - timeA <= 1)
+        if (Time.timeSinceLevelLoad - windowStart <= 1)
         {
             fps++;
             return;
         }
         // Counts the frame that closes the window too; e.g. 59 frames inside the window shows 60.
         lastFPS = fps + 1;
-        timeA = Time.timeSinceLevelLoad;
+        windowStart = Time.timeSinceLevelLoad;
         fps = 0;
     }
 	void OnGUI()
