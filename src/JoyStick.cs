@@ -104,7 +104,7 @@ public class JoyStick : MonoBehaviour {
 	{
 		// While the knob stays within radius the result has magnitude at most 1, and it is zero at
 		// rest.
-		return (transform.position - oldPosition)/radius*1.0f;
+		return (transform.position - oldPosition)/radius;
 	}
 	
 	void OnMouseDownEvent(Vector2 touch)

@@ -5,7 +5,6 @@
  * and writes the remaining time to two text meshes.
  */
 using UnityEngine;
-using System.Diagnostics;
 
 public class LevelTime : MonoBehaviour {
 	
@@ -27,8 +26,6 @@ public class LevelTime : MonoBehaviour {
 		GameConstants.life = 5;
 		textMesh = gameObject.GetComponent<TextMesh> ();
 	    setLevelTime();
-		Stopwatch sw = new Stopwatch ();
-		sw.Start ();
 	}
 	
 	// Update is called once per frame

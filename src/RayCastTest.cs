@@ -19,11 +19,10 @@ public class RayCastTest : MonoBehaviour {
 	{
 		Vector3 direction=cameraTarget.position-transform.position;
 		float distance = direction.magnitude; 
-		Transform t = transform;
-		t.LookAt(cameraTarget);
+		transform.LookAt(cameraTarget);
 		direction /= distance; 
 
-		Debug.DrawLine(transform.position , transform.position + t.forward, Color.red); 
+		Debug.DrawLine(transform.position , transform.position + transform.forward, Color.red); 
 
 	}
 

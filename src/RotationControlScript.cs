@@ -27,11 +27,11 @@ public class RotationControlScript : MonoBehaviour {
 	void Start () {
         if (diggerSelected)
         {
-            TruckAnimatorObj = digger.GetComponent<TruckAnimator>() as TruckAnimator;
+            TruckAnimatorObj = digger.GetComponent<TruckAnimator>();
         }
         else
         {
-            TruckAnimatorObj = lifter.GetComponent<TruckAnimator>() as TruckAnimator;
+            TruckAnimatorObj = lifter.GetComponent<TruckAnimator>();
         }
         buttonIndex = 1;
 	}

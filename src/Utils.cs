@@ -57,10 +57,8 @@ public class Utils  {
 		public static void makeMultiresObject(Transform obj)
 	{
 		float s1 = obj.localScale.x ;
-		float s2= obj.localScale.y ;
 		
 		float s = s1 *(640f/960f)*((float)Screen.width/(float)Screen.height);
-		float s_1= s2 *(960f/640f)*((float)Screen.width/(float)Screen.height);
 		// Only x of the scale and of the position changes; y and z stay as they were.
 		obj.localScale = new Vector3(s,obj.localScale.y ,obj.localScale.z);
 
@@ -71,22 +69,19 @@ public class Utils  {
 	
 		public static float getMultiObjectX(Transform obj)
 	{
-		float s1 = obj.localScale.x;
-		return s1 *(640f/960f)*((float)Screen.width/(float)Screen.height);
+		return obj.localScale.x *(640f/960f)*((float)Screen.width/(float)Screen.height);
 		
 	}
 	
 	public static float  getMultiObjectY(Transform obj)
 	{
-		float s2= obj.localScale.y ;
 		// Uses 960/640 instead of 640/960, so at 960x640 this returns 2.25 times localScale.y.
-		return s2 *(960f/640f)*((float)Screen.width/(float)Screen.height);
+		return obj.localScale.y *(960f/640f)*((float)Screen.width/(float)Screen.height);
 	}
 
 	public static float getMultiObjPosX(float x)
 	{
-		float p = x*(640f/960f)*((float)Screen.width/(float)Screen.height);
-		return p;
+		return x*(640f/960f)*((float)Screen.width/(float)Screen.height);
 	}
 	public static bool isInternetConnected ()
     {

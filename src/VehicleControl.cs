@@ -361,7 +361,7 @@ public class VehicleControl:MonoBehaviour
 			accel = 0;
 		}
 		
-		if ((bool)carSetting.carSteer) {
+		if (carSetting.carSteer) {
 			carSetting.carSteer.localEulerAngles = new Vector3 (12.87916f, 0, steer * -90);
 		}
 		
@@ -524,7 +524,7 @@ public class VehicleControl:MonoBehaviour
 			WheelHit hit;
 			
 			if (collider.GetGroundHit (out hit)) {
-				if ((bool)carParticles.brakeParticlePerfab) {
+				if (carParticles.brakeParticlePerfab) {
 					if (Particle[wheelIndex] == null) {
 						Particle[wheelIndex] = Instantiate(carParticles.brakeParticlePerfab, comp.wheel.position, Quaternion.identity) as GameObject;
 						Particle[wheelIndex].name = "WheelParticle";

@@ -33,6 +33,6 @@ public class ViewFPS : MonoBehaviour
     }
 	void OnGUI()
 	{
-		GUI.Box(new Rect((float)(Screen.width / 2 - 50), (float)(Screen.height - 40), 100f, 30f), "FPS = " + this.lastFPS);
+		GUI.Box(new Rect(Screen.width / 2 - 50, Screen.height - 40, 100f, 30f), "FPS = " + lastFPS);
 	}
 }
